@@ -1,0 +1,19 @@
+using System;
+
+namespace DCM
+{
+    /// <summary>
+    /// Unity stores serialized enums as numbers, so renumbering changes saved selections.
+    /// </summary>
+    [Serializable]
+    public enum CommonShaderProperties
+    {
+        _MainTex = 0,
+        _BumpMap = 1,
+        _Cube = 2,
+        _DecalTex = 3,
+        _Detail = 4,
+        _ParallaxMap = 5,
+        Other = 6,
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace GooglePlayGames
+{
+    /// <summary>
+    /// Progress is a double rather than a step count; the callback receives a bool result.
+    /// </summary>
+    internal delegate void ReportProgress(string id, double progress, Action<bool> callback);
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class arrowScript : MonoBehaviour
+{
+
+	private float y;
+	public bool up = true;
+	// Use this for initialization
+	void Start () {
+
+		y = transform.position.y;
+	
+	}
+	
+	// Update is called once per frame
+	void FixedUpdate ()
+	{
+
+
+		transform.Rotate(0,0,Time.deltaTime * 50);
+
+		if(up)
+		{
+			y += Time.deltaTime * 2;
+				
+		}
+		else
+		{
+			y -= Time.deltaTime * 2;
+		}
+
+
+		// Bobs between heights 303.5 and 305 at 2 units per second while spinning 50 degrees per
+		// second.
+		if(transform.position.y >= 305)
+		{
+			up = false;
+		}
+				
+
+		else if(transform.position.y <= 303.5)
+		{
+			up = true;
+		}
+
+		transform.position = new Vector3(transform.position.x, y, transform.position.z);
+
+
+	}
+}
