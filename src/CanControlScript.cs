@@ -36,7 +36,7 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 	}
 	void Update ()
 	{posx = transform.position.x;posy = transform.position.y;
-		if (PlayerPrefs.GetInt ("Sound") == 0) {audio.mute=true;} else {audio.mute=false;}
+		if (PlayerPrefs.GetString ("SoundOn") == "False") {audio.mute=true;} else {audio.mute=false;}
 		// Engine pitch rises with speed and is capped at 3, e.g. 20 km/h gives 2 and 40 km/h would
 		// give 3.
 		audio.pitch=1+(CurrentSpeed/20);if(audio.pitch>3){audio.pitch=3;}
@@ -120,10 +120,9 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 			}
 		}
 		
-		if(Input.GetMouseButton(0) && ReverseT.HitTest(Input.mousePosition))
+		if(Input.GetMouseButtonDown(0) && ReverseT.HitTest(Input.mousePosition))
 		{
-			// This toggles on every frame the button is held, so a long press flips Reverse back
-			// and forth.
+			// Toggles once per press.
 			Reverse=!Reverse;
 		}
 		
@@ -133,12 +132,11 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 		// Each mesh spins by rpm/60 turns per second times 360 degrees times frame time.
 		FR_Transform.Rotate ((FR.rpm / 60) * 360 * Time.deltaTime, 0, 0);
 		FL_Transform.Rotate((FL.rpm/60)*360*Time.deltaTime,0,0);
-		RL_Transform.Rotate ((RR.rpm / 60) * 360 * Time.deltaTime, 0, 0);
-		RR_Transform.Rotate ((RL.rpm / 60) * 360 * Time.deltaTime, 0, 0);
-		// After spinning, the front meshes' euler angles are overwritten with steer only, so the
-		// spin on x does not survive on those two wheels.
-		FR_Transform.localEulerAngles = new Vector3 (0,(steerAngle - (FR_Transform.localEulerAngles.z)), 0);
-		FL_Transform.localEulerAngles = new Vector3 (0,(steerAngle - (FL_Transform.localEulerAngles.z)), 0);
+		RL_Transform.Rotate ((RL.rpm / 60) * 360 * Time.deltaTime, 0, 0);
+		RR_Transform.Rotate ((RR.rpm / 60) * 360 * Time.deltaTime, 0, 0);
+		// After spinning, the front meshes keep their spin on x and z and take the steer angle on y.
+		FR_Transform.localEulerAngles = new Vector3 (FR_Transform.localEulerAngles.x,(steerAngle - (FR_Transform.localEulerAngles.z)), FR_Transform.localEulerAngles.z);
+		FL_Transform.localEulerAngles = new Vector3 (FL_Transform.localEulerAngles.x,(steerAngle - (FL_Transform.localEulerAngles.z)), FL_Transform.localEulerAngles.z);
 		
 
 		foreach(Touch t in Input.touches)

@@ -26,22 +26,21 @@ public class CarControl : MonoBehaviour{
 		
 		//Controls Windows
 		WheelPos=new Rect(Screen.width*0.05f,Screen.height*0.65f,wheelSize,wheelSize);
-		// The centre is the rect's top-edge midpoint in GUI coordinates (y down), yet it is
-		// compared with touch positions, which have y up.
-		WheelCenter=new Vector2(WheelPos.x+WheelPos.width*0.5f,WheelPos.y);
+		// The centre and the touch positions are both taken in GUI coordinates (y down).
+		WheelCenter=WheelPos.center;
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{
-		WheelCenter=new Vector2(WheelPos.x+WheelPos.width*0.5f,WheelPos.y);
+		WheelCenter=WheelPos.center;
 		if(WheelTouched==true)
 		{
 			foreach(Touch t in Input.touches)
 			{
 				if(t.fingerId==touchId)
 				{
-					FTouchPostion=t.position;
+					FTouchPostion=new Vector2(t.position.x,Screen.height-t.position.y);
 					if(t.phase==TouchPhase.Ended || t.phase==TouchPhase.Canceled)
 					{
 						WheelTouched=false;
@@ -85,7 +84,7 @@ public class CarControl : MonoBehaviour{
 					if(WheelPos.Contains(new Vector2(t.position.x,Screen.height-t.position.y)))
 					{
 						WheelTouched=true;
-						wheelTempAngle=Vector2.Angle(Vector2.up,t.position-WheelCenter);
+						wheelTempAngle=Vector2.Angle(Vector2.up,new Vector2(t.position.x,Screen.height-t.position.y)-WheelCenter);
 						touchId=t.fingerId;
 						
 					}

@@ -43,15 +43,15 @@ public class LevelSelection : MonoBehaviour {
 		// Runs every frame, so a completion flag saved elsewhere unlocks the next card without
 		// reloading this scene. Flags are only ever cleared to false here, never set back to
 		// locked.
-		if(PlayerPrefs.GetInt("L1Completed") == 1)
+		if(PlayerPrefs.GetInt("level1cleared") == 1)
 		{
 			L2Locked= false;
 		}
-		if(PlayerPrefs.GetInt("L2Completed") == 1)
+		if(PlayerPrefs.GetInt("level2cleared") == 1)
 		{
 			L3Locked= false;
 		}
-		if(PlayerPrefs.GetInt("L3Completed") == 1)
+		if(PlayerPrefs.GetInt("level3cleared") == 1)
 		{
 			L4Locked= false;
 		}

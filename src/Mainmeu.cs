@@ -250,28 +250,14 @@ public class Mainmeu : MonoBehaviour {
 				if(GUI.Button (new Rect (Screen.width*0.13f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[15]))
 				{
 					Load();
-					Application.LoadLevel(1);
+					Application.LoadLevel(2);
               
 				}
-				// A level button appears only when the previous level's key holds lowercase
-				// "true"; otherwise the locked image fills the same spot. The sound and music keys
-				// use "True" instead.
-				if(PlayerPrefs.GetString("level1cleared")=="true")
+				// A level button appears only when the previous level's cleared flag is 1;
+				// otherwise the locked image fills the same spot.
+				if(PlayerPrefs.GetInt("level1cleared")==1)
 				{
 				if(GUI.Button (new Rect (Screen.width*0.375f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[16]))
-				{
-						Load();
-						Application.LoadLevel(2);
-				}
-				}
-				else
-				{
-					GUI.DrawTexture(new Rect (Screen.width*0.375f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)), locked);
-				}
-
-				if(PlayerPrefs.GetString("level2cleared")=="true")
-				{
-				if(GUI.Button (new Rect (Screen.width*0.62f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[17]))
 				{
 						Load();
 						Application.LoadLevel(3);
@@ -279,12 +265,12 @@ public class Mainmeu : MonoBehaviour {
 				}
 				else
 				{
-				GUI.DrawTexture(new Rect (Screen.width*0.62f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)), locked);
+					GUI.DrawTexture(new Rect (Screen.width*0.375f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)), locked);
 				}
 
-				if(PlayerPrefs.GetString("level3cleared")=="true")
+				if(PlayerPrefs.GetInt("level2cleared")==1)
 				{
-				if(GUI.Button (new Rect (Screen.width*0.216f,Screen.height*0.43f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[18]))
+				if(GUI.Button (new Rect (Screen.width*0.62f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[17]))
 				{
 						Load();
 						Application.LoadLevel(4);
@@ -292,15 +278,28 @@ public class Mainmeu : MonoBehaviour {
 				}
 				else
 				{
+				GUI.DrawTexture(new Rect (Screen.width*0.62f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)), locked);
+				}
+
+				if(PlayerPrefs.GetInt("level3cleared")==1)
+				{
+				if(GUI.Button (new Rect (Screen.width*0.216f,Screen.height*0.43f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[18]))
+				{
+						Load();
+						Application.LoadLevel(5);
+				}
+				}
+				else
+				{
 				GUI.DrawTexture(new Rect (Screen.width*0.216f,Screen.height*0.43f,Screen.width*move2,Screen.height*(move2/2.5f)), locked);
 				}
 
-				if(PlayerPrefs.GetString("level4cleared")=="true")
+				if(PlayerPrefs.GetInt("level4cleared")==1)
 				{
 				if(GUI.Button (new Rect (Screen.width*0.462f,Screen.height*0.43f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[19]))
 				{
 						Load();
-						Application.LoadLevel(5);
+						Application.LoadLevel(6);
 				}
 				}
 				else

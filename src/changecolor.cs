@@ -14,9 +14,8 @@ public class changecolor : MonoBehaviour
 
     void Update()
     {
-        // With duration 2, PingPong stays in 0..1 and t in 0..0.5, so the colour only reaches
-        // halfway.
-        float t = Mathf.PingPong(Time.time, duration / 2) / duration;
+        // t runs 0..1 and back over 2 * duration, so the colour reaches colorEnd.
+        float t = Mathf.PingPong(Time.time, duration) / duration;
         rend.material.color = Color.Lerp(colorStart, colorEnd, t);
     }
 }

@@ -1,0 +1,65 @@
+using System.Linq;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// Plays the scenes as examples/Play builds them; points are pixels from the top-left.
+static class Game
+{
+	public static void Load(int scene, string menu = "MainMenu")
+	{
+		PlayerLoop.quit = false;
+		PlayerLoop.printed.Clear();
+		PlayerPrefs.DeleteAll();
+		Time.timeScale = 1;
+		AudioListener.pause = false;
+		Mainmeu.isQuit = false;
+		Scenes.Register(menu);
+		Application.LoadLevel(scene);
+		PlayerLoop.Frame();
+	}
+
+	// Starts a level and skips its cut-scene with the skip button.
+	public static CanControlScript Drive(int scene = 2)
+	{
+		Load(scene);
+		PlayerLoop.Run(5);
+		Tap(10, 10);
+		PlayerLoop.Run(0.04f);
+		return Get<CanControlScript>("Bus");
+	}
+
+	public static void Touch(float x, float y, TouchPhase phase)
+	{
+		Input.SetTouch(new Vector2(x, Screen.height - y), phase);
+		PlayerLoop.Frame();
+	}
+
+	public static void Tap(float x, float y)
+	{
+		Touch(x, y, TouchPhase.Began);
+		Touch(x, y, TouchPhase.Ended);
+	}
+
+	public static void Key(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		PlayerLoop.Frame();
+		Input.SetKey(key, false);
+		PlayerLoop.Frame();
+	}
+
+	// The named object gets OnCollisionEnter, or OnTriggerEnter, from an object with that tag.
+	public static void Hit(string name, string tag, bool trigger = false)
+	{
+		GameObject other = new GameObject("other") { tag = tag };
+		Collider collider = other.AddComponent<Collider>();
+		GameObject.Find(name).SendMessage(trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? (object)collider : new Collision(other));
+	}
+
+	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	public static bool Drawn(string start) { return PlayerLoop.drawn.Any(l => l.StartsWith(start)); }
+
+	public static bool Printed(string line) { return PlayerLoop.printed.Contains(line); }
+}
