@@ -96,11 +96,13 @@ static class Program
 			case "prefs1":
 				PlayerPrefs.Lines().ForEach(Console.WriteLine);
 				return true;
-			case "inspect2":
-				foreach (Component c in Find(w[1]).GetComponents())
-					foreach (MemberInfo m in Members(c))
-						Console.WriteLine(c.GetType().Name + "." + m.Name + " = " + Show(Get(c, m)));
-				return true;
+		}
+		if (w[0] == "inspect" && w.Length >= 2)
+		{
+			foreach (Component c in Find(string.Join(" ", w.Skip(1))).GetComponents())
+				foreach (MemberInfo m in Members(c))
+					Console.WriteLine(c.GetType().Name + "." + m.Name + " = " + Show(Get(c, m)));
+			return true;
 		}
 		if (w[0] == "set" && w.Length >= 4)
 		{
