@@ -57,6 +57,13 @@ static class Game
 		GameObject.Find(name).SendMessage(trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? (object)collider : new Collision(other));
 	}
 
+	// Two turns clockwise around the centre, away from the vertical.
+	public static void Circle(float x, float y)
+	{
+		for (int a = 15; a <= 735; a += 30)
+			Touch(x + 100 * (float)System.Math.Sin(a * System.Math.PI / 180), y - 100 * (float)System.Math.Cos(a * System.Math.PI / 180), TouchPhase.Moved);
+	}
+
 	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 	public static bool Drawn(string start) { return PlayerLoop.drawn.Any(l => l.StartsWith(start)); }

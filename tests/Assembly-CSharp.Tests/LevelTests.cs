@@ -79,7 +79,7 @@ public class LevelTests
 	{
 		CanControlScript bus = Game.Drive();
 		Game.Touch(180, 455, TouchPhase.Began);
-		MenuTests.Circle(154, 552);
+		Game.Circle(154, 552);
 		Game.Touch(180, 455, TouchPhase.Ended);
 		Assert.Equal(25, bus.steerAngle);
 		PlayerLoop.Run(1);

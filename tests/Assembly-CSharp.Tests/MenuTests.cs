@@ -181,19 +181,12 @@ public class MenuTests
 		Game.Touch(300, 593, TouchPhase.Moved);
 		Assert.Equal(90, wheel.wheelAngle, 1);
 		Assert.True(Game.Drawn("texture SteeringWheel (64,468,250,250) rotated 90"));
-		Circle(189, 593);
+		Game.Circle(189, 593);
 		Assert.Equal(500, wheel.wheelAngle);
 		Game.Touch(189, 480, TouchPhase.Ended);
 		PlayerLoop.Run(1);
 		Assert.Equal(300, wheel.wheelAngle, 0);
 		PlayerLoop.Run(2);
 		Assert.Equal(0, wheel.wheelAngle);
-	}
-
-	// Two turns clockwise around the centre, away from the vertical.
-	public static void Circle(float x, float y)
-	{
-		for (int a = 15; a <= 735; a += 30)
-			Game.Touch(x + 100 * (float)System.Math.Sin(a * System.Math.PI / 180), y - 100 * (float)System.Math.Cos(a * System.Math.PI / 180), TouchPhase.Moved);
 	}
 }
