@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 
 // The host's part: loads scene 0, then plays the commands read from standard input, one a line.
-static class Program
+public static class Program
 {
 	static void Main(string[] args)
 	{
@@ -39,10 +39,31 @@ static class Program
 	static int Frames(float seconds) { return Math.Max(1, (int)Math.Round(seconds / Time.fixedDeltaTime)); }
 
 	// One frame with the finger at x, y (pixels from the top-left).
-	static void Touch(float x, float y, TouchPhase phase)
+	public static void Touch(float x, float y, TouchPhase phase)
 	{
 		Input.SetTouch(new Vector2(x, Screen.height - y), phase);
 		PlayerLoop.Frame();
+	}
+
+	// The key held for that many seconds (one frame at least), then a frame with it released.
+	public static void Key(KeyCode key, float seconds)
+	{
+		Input.SetKey(key, true);
+		for (int i = Frames(seconds); i > 0; i--)
+			PlayerLoop.Frame();
+		Input.SetKey(key, false);
+		PlayerLoop.Frame();
+	}
+
+	// The target gets OnCollisionEnter, or OnTriggerEnter, from a new object with that tag.
+	public static void Hit(GameObject target, string tag, bool trigger)
+	{
+		GameObject other = new GameObject("other") { tag = tag };
+		Collider collider = other.AddComponent<Collider>();
+		if (trigger)
+			target.SendMessage("OnTriggerEnter", collider);
+		else
+			target.SendMessage("OnCollisionEnter", new Collision(other));
 	}
 
 	static bool Play(string[] w)
@@ -71,24 +92,14 @@ static class Program
 				KeyCode key;
 				if (!Enum.TryParse(w[1], out key))
 					return false;
-				Input.SetKey(key, true);
-				for (int i = Frames(w.Length > 2 ? F(w[2]) : 0); i > 0; i--)
-					PlayerLoop.Frame();
-				Input.SetKey(key, false);
-				PlayerLoop.Frame();
+				Key(key, w.Length > 2 ? F(w[2]) : 0);
 				return true;
 			case "wait2":
 				PlayerLoop.Run(F(w[1]));
 				return true;
 			case "collide3":
 			case "trigger3":
-				GameObject target = Find(w[1]);
-				GameObject other = new GameObject("other") { tag = w[2] };
-				Collider collider = other.AddComponent<Collider>();
-				if (w[0] == "collide")
-					target.SendMessage("OnCollisionEnter", new Collision(other));
-				else
-					target.SendMessage("OnTriggerEnter", collider);
+				Hit(Find(w[1]), w[2], w[0] == "trigger");
 				return true;
 			case "show1":
 				PlayerLoop.drawn.ForEach(Console.WriteLine);

@@ -29,11 +29,7 @@ static class Game
 		return Get<CanControlScript>("Bus");
 	}
 
-	public static void Touch(float x, float y, TouchPhase phase)
-	{
-		Input.SetTouch(new Vector2(x, Screen.height - y), phase);
-		PlayerLoop.Frame();
-	}
+	public static void Touch(float x, float y, TouchPhase phase) { Program.Touch(x, y, phase); }
 
 	public static void Tap(float x, float y)
 	{
@@ -41,21 +37,9 @@ static class Game
 		Touch(x, y, TouchPhase.Ended);
 	}
 
-	public static void Key(KeyCode key)
-	{
-		Input.SetKey(key, true);
-		PlayerLoop.Frame();
-		Input.SetKey(key, false);
-		PlayerLoop.Frame();
-	}
+	public static void Key(KeyCode key) { Program.Key(key, 0); }
 
-	// The named object gets OnCollisionEnter, or OnTriggerEnter, from an object with that tag.
-	public static void Hit(string name, string tag, bool trigger = false)
-	{
-		GameObject other = new GameObject("other") { tag = tag };
-		Collider collider = other.AddComponent<Collider>();
-		GameObject.Find(name).SendMessage(trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? (object)collider : new Collision(other));
-	}
+	public static void Hit(string name, string tag, bool trigger = false) { Program.Hit(GameObject.Find(name), tag, trigger); }
 
 	// Two turns clockwise around the centre, away from the vertical.
 	public static void Circle(float x, float y)
