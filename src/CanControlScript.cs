@@ -92,12 +92,10 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 			
 			if(Input.GetMouseButton(0) && AccTexture.HitTest(Input.mousePosition) && !DisableButtons)
 			{
-				// Torque is scaled by frame time, so the force applied depends on frame rate: 500
-				// at 60 fps gives about 8.3.
-				FL.motorTorque=500*Time.deltaTime;
-				FR.motorTorque=500*Time.deltaTime;
-				RL.motorTorque=500*Time.deltaTime;
-				RR.motorTorque=500*Time.deltaTime;
+				FL.motorTorque=500;
+				FR.motorTorque=500;
+				RL.motorTorque=500;
+				RR.motorTorque=500;
 			}
 			
 		}
@@ -106,10 +104,10 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 			// Speed is negative when reversing, so reverse torque is applied only while speed is
 			// above ReverseTopSpeed, which is expected to be a negative limit.
 			if (CurrentSpeed > ReverseTopSpeed) {
-				FL.motorTorque = -500 * Time.deltaTime;
-				FR.motorTorque = -500 * Time.deltaTime;
-				RL.motorTorque=-500*Time.deltaTime;
-				RR.motorTorque=-500*Time.deltaTime;
+				FL.motorTorque = -500;
+				FR.motorTorque = -500;
+				RL.motorTorque=-500;
+				RR.motorTorque=-500;
 			} 
 			else
 			{
@@ -154,10 +152,10 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 			if(t.phase==TouchPhase.Stationary && ReverseT.HitTest(t.position) && !DisableButtons)
 			{
 				if (CurrentSpeed > ReverseTopSpeed) {
-					FL.motorTorque = -500 * Time.deltaTime;
-					FR.motorTorque = -500 * Time.deltaTime;
-					RL.motorTorque=-500*Time.deltaTime;
-					RR.motorTorque=-500*Time.deltaTime;
+					FL.motorTorque = -500;
+					FR.motorTorque = -500;
+					RL.motorTorque=-500;
+					RR.motorTorque=-500;
 					FL.brakeTorque=0;
 					FR.brakeTorque=0;
 					RL.brakeTorque=0;
@@ -185,10 +183,10 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 			{
 				if(CurrentSpeed <= TopSpeed)
 				{
-				FL.motorTorque=500*Time.deltaTime;
-				FR.motorTorque=500*Time.deltaTime;
-				RL.motorTorque=500*Time.deltaTime;
-				RR.motorTorque=500*Time.deltaTime;
+				FL.motorTorque=500;
+				FR.motorTorque=500;
+				RL.motorTorque=500;
+				RR.motorTorque=500;
 					FL.brakeTorque=0;
 					FR.brakeTorque=0;
 					RL.brakeTorque=0;
@@ -504,7 +502,7 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 
 			if(GUI.Button(new Rect(Screen.width*0.01f,Screen.height*0.35f,Screen.width*0.1f,Screen.height*0.15f),"",skin.customStyles[34]))
 			{
-				transform.rotation=Quaternion.Euler(transform.rotation.x, transform.rotation.y, -0.002f);
+				transform.rotation=Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, -0.002f);
 			}
 
 		}

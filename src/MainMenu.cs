@@ -92,7 +92,7 @@ public bool Settings = false;
 			helpScreen=true;
 		}
 		}
-		if(levels)
+		if(levels && exit == false)
 		{
 		GUI.DrawTexture (new Rect(Screen.width*0.05f,Screen.height*0.05f,Screen.width*0.9f,Screen.height*0.8f), level_bg);
 		// Level buttons mix a fixed 100 by 100 pixel size with positions scaled to the screen, so
@@ -263,7 +263,7 @@ public bool Settings = false;
 				levels=false;	
 		}
 		}
-		if(Settings == true){
+		if(Settings == true && exit == false){
 			GUI.DrawTexture (new Rect(Screen.width*0.05f,Screen.height*0.05f,Screen.width*0.9f,Screen.height*0.8f), SettingsBG);
 
 			// The button style reflects the current state: 28 or 29 for music, 26 or 27 for sound.
@@ -315,8 +315,8 @@ public bool Settings = false;
 			}
 
 		
-		// Drawn last, so the exit dialog appears over every other overlay. Buttons underneath stay
-		// clickable because each overlay is tested on its own.
+		// Drawn last, so the exit dialog appears over every other overlay. The level picker and
+		// settings are hidden while it is open, so taps cannot fall through to their buttons.
 		if(exit==true){
 			GUI.DrawTexture(new Rect(Screen.width*0.05f,Screen.height*0.05f,Screen.width*0.9f,Screen.height*0.9f),ExitBG);
 			if(GUI.Button(new Rect(Screen.width*0.67f,Screen.height*0.75f,Screen.width*0.18f,Screen.height*0.12f), string.Empty,skin.customStyles[25])){

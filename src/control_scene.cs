@@ -35,7 +35,7 @@ public class control_scene : MonoBehaviour {
 
 	void Update ()
     {
-        if(Input.GetKey(KeyCode.F))
+        if(Input.GetKeyDown(KeyCode.F))
         {
             // The counter lives in PlayerPrefs, so screenshot numbers keep rising across sessions.
             PlayerPrefs.SetInt("ScreenShot", PlayerPrefs.GetInt("ScreenShot") + 1);

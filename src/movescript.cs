@@ -29,7 +29,7 @@ public class movescript : MonoBehaviour {
         if(PlayerPrefs.GetString("SoundOn") == "False")
         {
             GetComponent<AudioSource>().Stop();
-            
+            GetComponent<AudioSource>().mute = true;
         }
 
         
@@ -61,7 +61,7 @@ public class movescript : MonoBehaviour {
             man_death.SetActive(true);
             man_talk.SetActive(false);
             // Queued every frame while firing; the earliest call swaps to the second death model
-            // after 2 seconds.
+            // after 2 seconds and ends the firing.
             Invoke("activate", 2);
             this.gameObject.animation.Play("shoot_SRife");
 
@@ -92,6 +92,7 @@ public class movescript : MonoBehaviour {
     {
         man_talk2.SetActive(false);
         man_death2.SetActive(true);
+        fire = false;
 
         this.gameObject.animation.Stop();
         GetComponent<AudioSource>().Stop();

@@ -9,7 +9,7 @@ public class LevelTests
 		CanControlScript bus = Game.Drive();
 		Game.Touch(1190, 630, TouchPhase.Began);
 		Game.Touch(1190, 630, TouchPhase.Stationary);
-		Assert.Equal(10, bus.RR.motorTorque, 3);
+		Assert.Equal(500, bus.RR.motorTorque);
 		bus.FL.rpm = 400;
 		Game.Touch(1190, 630, TouchPhase.Stationary);
 		Assert.Equal(72, bus.CurrentSpeed);
@@ -37,7 +37,7 @@ public class LevelTests
 		for (int i = 0; i < 3; i++)
 			Game.Touch(1190, 500, TouchPhase.Stationary);
 		Assert.True(bus.Reverse);
-		Assert.Equal(-10, bus.FL.motorTorque, 3);
+		Assert.Equal(-500, bus.FL.motorTorque);
 		bus.FL.rpm = -150;
 		Game.Touch(1190, 500, TouchPhase.Stationary);
 		Assert.Equal(0, bus.FL.motorTorque);
@@ -93,6 +93,10 @@ public class LevelTests
 	{
 		CanControlScript bus = Game.Drive();
 		Assert.True(Game.Drawn("label 0 \"TIMER: 01:59:"));
+		bus.transform.rotation = Quaternion.Euler(0, 90, 30);
+		Game.Tap(50, 300);
+		Assert.Equal(90, bus.transform.eulerAngles.y, 1);
+		Assert.Equal(0, bus.transform.up.x, 3);
 		for (int i = 0; i < 5; i++)
 			Game.Hit("Bus", "trafficCar");
 		PlayerLoop.Frame();
@@ -243,6 +247,7 @@ public class LevelTests
 		Assert.True(runner.man_death.activeSelf);
 		PlayerLoop.Run(2.1f);
 		Assert.True(runner.man_death2.activeSelf);
+		Assert.False(movescript.fire);
 		movescript1 runner2 = Game.Get<movescript1>("movescript1");
 		Assert.False(runner2.Car.activeSelf);
 		Game.Hit("movescript1", "enemy");
@@ -288,6 +293,10 @@ public class LevelTests
 		PlayerPrefs.SetString("SoundOn", "False");
 		PlayerLoop.Frame();
 		Assert.False(sound.isPlaying);
+		PlayerLoop.printed.Clear();
+		Application.LoadLevel(2);
+		PlayerLoop.Frame();
+		Assert.False(Game.Printed("sound footsteps"));
 	}
 
 	[Fact]

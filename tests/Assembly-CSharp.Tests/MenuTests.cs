@@ -92,9 +92,17 @@ public class MenuTests
 		Assert.True(Game.Drawn("texture ExitBG"));
 		Game.Tap(1000, 580);
 		Assert.False(menu.exit);
+		Game.Tap(100, 650);
 		Game.Key(KeyCode.Escape);
-		Game.Tap(700, 580);
+		Game.Tap(1000, 610);
+		Assert.False(menu.exit);
+		Assert.True(menu.levels);
+		Game.Tap(1100, 650);
+		Game.Tap(700, 650);
+		Game.Key(KeyCode.Escape);
+		Game.Tap(700, 560);
 		Assert.True(PlayerLoop.quit);
+		Assert.Equal("True", PlayerPrefs.GetString("SoundOn"));
 	}
 
 	[Fact]
