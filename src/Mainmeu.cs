@@ -14,13 +14,13 @@ public class Mainmeu : MonoBehaviour {
 	public Texture title;
 	public Texture bg;
 
-	float move1=0;
-	float move2=0;
+	float panelScale=0;
+	float buttonScale=0;
 	// Use this for initialization
 	void Start () {
 	
-		move1=0;
-		move2=0;
+		panelScale=0;
+		buttonScale=0;
 
 		// Any stored value other than "False", including a missing key, is rewritten as "True", so
 		// both flags exist after the first launch.
@@ -63,8 +63,8 @@ public class Mainmeu : MonoBehaviour {
 			{
 				isQuit = !isQuit;
 			
-			move1=0;
-			move2=0;
+			panelScale=0;
+			buttonScale=0;
 			}
 		}
 		
@@ -86,24 +86,24 @@ public class Mainmeu : MonoBehaviour {
 
 		if(isQuit)
 		{
-			// Runs once per GUI event, easing the panel toward 35% of screen width; with move1 at
-			// 0 and a fixed step of 0.02, the first step gives 0.007. Resetting move1 and move2 to
-			// 0 replays the grow-in.
-			move1=Mathf.Lerp(move1,0.35f,Time.fixedDeltaTime);
-			move2=Mathf.Lerp(move2,0.25f,Time.fixedDeltaTime);
+			// Runs once per GUI event, easing the panel toward 35% of screen width; with panelScale
+			// at 0 and a fixed step of 0.02, the first step gives 0.007. Resetting panelScale and
+			// buttonScale to 0 replays the grow-in.
+			panelScale=Mathf.Lerp(panelScale,0.35f,Time.fixedDeltaTime);
+			buttonScale=Mathf.Lerp(buttonScale,0.25f,Time.fixedDeltaTime);
 			// Height scales with width by 1.71 so the texture keeps its shape while growing.
-			GUI.DrawTexture (new Rect (Screen.width*0.35f,Screen.height*0.2f,Screen.width*move1,Screen.height*(move1*1.71f)),exit);
+			GUI.DrawTexture (new Rect (Screen.width*0.35f,Screen.height*0.2f,Screen.width*panelScale,Screen.height*(panelScale*1.71f)),exit);
 			// Button height is width divided by 2.5: at the full 0.25 width it is 0.1 of screen
 			// height. Every customStyles index used here, up to 20, must exist in the skin.
-			if(GUI.Button (new Rect (Screen.width*0.41f,Screen.height*0.4f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[11]))
+			if(GUI.Button (new Rect (Screen.width*0.41f,Screen.height*0.4f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)),"", skin.customStyles[11]))
 			{
 				Application.Quit();
 			}
-			if(GUI.Button (new Rect (Screen.width*0.4f,Screen.height*0.53f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[12]))
+			if(GUI.Button (new Rect (Screen.width*0.4f,Screen.height*0.53f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)),"", skin.customStyles[12]))
 			{
 				isQuit=false;
-				move1=0;
-				move2=0;
+				panelScale=0;
+				buttonScale=0;
 				Time.timeScale=1;
 			}
 		}
@@ -122,8 +122,8 @@ public class Mainmeu : MonoBehaviour {
 					setting=true;
 					help=false;
 					play=false;
-					move1=0;
-					move2=0;
+					panelScale=0;
+					buttonScale=0;
 				}
 
 				if(GUI.Button (new Rect (Screen.width*0.75f,Screen.height*0.8f,Screen.width*0.25f,Screen.height*0.2f),"", skin.customStyles[5]))
@@ -131,8 +131,8 @@ public class Mainmeu : MonoBehaviour {
 					help=true;
 					setting=false;
 					play=false;
-					move1=0;
-					move2=0;
+					panelScale=0;
+					buttonScale=0;
 				}
 				 if(GUI.Button (new Rect (0,Screen.height*0.8f,Screen.width*0.25f,Screen.height*0.2f),"", skin.customStyles[1]))
 				{
@@ -149,8 +149,8 @@ public class Mainmeu : MonoBehaviour {
 				if(Input.anyKeyDown)
 				{
 					help=false;
-					move1=0;
-					move2=0;
+					panelScale=0;
+					buttonScale=0;
 				}
 			}
 
@@ -162,18 +162,18 @@ public class Mainmeu : MonoBehaviour {
 
                     setting = false;
                     isQuit = true;
-                    move1 = 0;
-                    move2 = 0;
+                    panelScale = 0;
+                    buttonScale = 0;
 
                 }
-                move1 = Mathf.Lerp(move1, 0.35f, Time.fixedDeltaTime);
-                move2 = Mathf.Lerp(move2, 0.25f, Time.fixedDeltaTime);
-                GUI.DrawTexture(new Rect(Screen.width * 0.35f, Screen.height * 0.2f, Screen.width * move1, Screen.height * (move1 * 1.71f)), settingtex);
+                panelScale = Mathf.Lerp(panelScale, 0.35f, Time.fixedDeltaTime);
+                buttonScale = Mathf.Lerp(buttonScale, 0.25f, Time.fixedDeltaTime);
+                GUI.DrawTexture(new Rect(Screen.width * 0.35f, Screen.height * 0.2f, Screen.width * panelScale, Screen.height * (panelScale * 1.71f)), settingtex);
 
                 if (PlayerPrefs.GetString("SoundOn") == "True")
                 {
 
-                    if (GUI.Button(new Rect(Screen.width * 0.41f, Screen.height * 0.34f, Screen.width * move2, Screen.height * (move2 / 2.5f)), "", skin.customStyles[6]))
+                    if (GUI.Button(new Rect(Screen.width * 0.41f, Screen.height * 0.34f, Screen.width * buttonScale, Screen.height * (buttonScale / 2.5f)), "", skin.customStyles[6]))
                     {
 
                         PlayerPrefs.SetString("SoundOn", "False");
@@ -183,7 +183,7 @@ public class Mainmeu : MonoBehaviour {
                 }
                 else
                 {
-                    if (GUI.Button(new Rect(Screen.width * 0.41f, Screen.height * 0.34f, Screen.width * move2, Screen.height * (move2 / 2.5f)), "", skin.customStyles[7]))
+                    if (GUI.Button(new Rect(Screen.width * 0.41f, Screen.height * 0.34f, Screen.width * buttonScale, Screen.height * (buttonScale / 2.5f)), "", skin.customStyles[7]))
                     {
 
                         PlayerPrefs.SetString("SoundOn", "True");
@@ -197,7 +197,7 @@ public class Mainmeu : MonoBehaviour {
                 if (PlayerPrefs.GetString("MusicOn") == "True")
                 {
 
-                    if (GUI.Button(new Rect(Screen.width * 0.4f, Screen.height * 0.47f, Screen.width * move2, Screen.height * (move2 / 2.5f)), "", skin.customStyles[8]))
+                    if (GUI.Button(new Rect(Screen.width * 0.4f, Screen.height * 0.47f, Screen.width * buttonScale, Screen.height * (buttonScale / 2.5f)), "", skin.customStyles[8]))
                     {
 
                         AudioListener.pause = true;
@@ -209,7 +209,7 @@ public class Mainmeu : MonoBehaviour {
                 }
                 else
                 {
-                    if (GUI.Button(new Rect(Screen.width * 0.4f, Screen.height * 0.47f, Screen.width * move2, Screen.height * (move2 / 2.5f)), "", skin.customStyles[9]))
+                    if (GUI.Button(new Rect(Screen.width * 0.4f, Screen.height * 0.47f, Screen.width * buttonScale, Screen.height * (buttonScale / 2.5f)), "", skin.customStyles[9]))
                     {
 
                         AudioListener.pause = false;
@@ -220,11 +220,11 @@ public class Mainmeu : MonoBehaviour {
 
 
                 }
-				if(GUI.Button (new Rect (Screen.width*0.39f,Screen.height*0.6f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[20]))
+				if(GUI.Button (new Rect (Screen.width*0.39f,Screen.height*0.6f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)),"", skin.customStyles[20]))
 				{
 					setting=false;
-					move1=0;
-					move2=0;
+					panelScale=0;
+					buttonScale=0;
 				}
 				
 				// This changes the label alignment on the shared skin, so it stays in effect for
@@ -240,14 +240,14 @@ public class Mainmeu : MonoBehaviour {
 
                     play = false;
                     isQuit = true;
-                    move1 = 0;
-                    move2 = 0;
+                    panelScale = 0;
+                    buttonScale = 0;
 
                 }
-				move1=Mathf.Lerp(move1,0.35f,Time.fixedDeltaTime);
-				move2=Mathf.Lerp(move2,0.25f,Time.fixedDeltaTime);
-				GUI.DrawTexture (new Rect (Screen.width*0.05f,Screen.height*0.1f,Screen.width*move1*2.5f,Screen.height*(move1*1.71f)),bg);
-				if(GUI.Button (new Rect (Screen.width*0.13f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[15]))
+				panelScale=Mathf.Lerp(panelScale,0.35f,Time.fixedDeltaTime);
+				buttonScale=Mathf.Lerp(buttonScale,0.25f,Time.fixedDeltaTime);
+				GUI.DrawTexture (new Rect (Screen.width*0.05f,Screen.height*0.1f,Screen.width*panelScale*2.5f,Screen.height*(panelScale*1.71f)),bg);
+				if(GUI.Button (new Rect (Screen.width*0.13f,Screen.height*0.25f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)),"", skin.customStyles[15]))
 				{
 					Load();
 					Application.LoadLevel(2);
@@ -257,7 +257,7 @@ public class Mainmeu : MonoBehaviour {
 				// otherwise the locked image fills the same spot.
 				if(PlayerPrefs.GetInt("level1cleared")==1)
 				{
-				if(GUI.Button (new Rect (Screen.width*0.375f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[16]))
+				if(GUI.Button (new Rect (Screen.width*0.375f,Screen.height*0.25f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)),"", skin.customStyles[16]))
 				{
 						Load();
 						Application.LoadLevel(3);
@@ -265,12 +265,12 @@ public class Mainmeu : MonoBehaviour {
 				}
 				else
 				{
-					GUI.DrawTexture(new Rect (Screen.width*0.375f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)), locked);
+					GUI.DrawTexture(new Rect (Screen.width*0.375f,Screen.height*0.25f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)), locked);
 				}
 
 				if(PlayerPrefs.GetInt("level2cleared")==1)
 				{
-				if(GUI.Button (new Rect (Screen.width*0.62f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[17]))
+				if(GUI.Button (new Rect (Screen.width*0.62f,Screen.height*0.25f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)),"", skin.customStyles[17]))
 				{
 						Load();
 						Application.LoadLevel(4);
@@ -278,12 +278,12 @@ public class Mainmeu : MonoBehaviour {
 				}
 				else
 				{
-				GUI.DrawTexture(new Rect (Screen.width*0.62f,Screen.height*0.25f,Screen.width*move2,Screen.height*(move2/2.5f)), locked);
+				GUI.DrawTexture(new Rect (Screen.width*0.62f,Screen.height*0.25f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)), locked);
 				}
 
 				if(PlayerPrefs.GetInt("level3cleared")==1)
 				{
-				if(GUI.Button (new Rect (Screen.width*0.216f,Screen.height*0.43f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[18]))
+				if(GUI.Button (new Rect (Screen.width*0.216f,Screen.height*0.43f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)),"", skin.customStyles[18]))
 				{
 						Load();
 						Application.LoadLevel(5);
@@ -291,12 +291,12 @@ public class Mainmeu : MonoBehaviour {
 				}
 				else
 				{
-				GUI.DrawTexture(new Rect (Screen.width*0.216f,Screen.height*0.43f,Screen.width*move2,Screen.height*(move2/2.5f)), locked);
+				GUI.DrawTexture(new Rect (Screen.width*0.216f,Screen.height*0.43f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)), locked);
 				}
 
 				if(PlayerPrefs.GetInt("level4cleared")==1)
 				{
-				if(GUI.Button (new Rect (Screen.width*0.462f,Screen.height*0.43f,Screen.width*move2,Screen.height*(move2/2.5f)),"", skin.customStyles[19]))
+				if(GUI.Button (new Rect (Screen.width*0.462f,Screen.height*0.43f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)),"", skin.customStyles[19]))
 				{
 						Load();
 						Application.LoadLevel(6);
@@ -304,7 +304,7 @@ public class Mainmeu : MonoBehaviour {
 				}
 				else
 				{
-				GUI.DrawTexture(new Rect (Screen.width*0.462f,Screen.height*0.43f,Screen.width*move2,Screen.height*(move2/2.5f)), locked);
+				GUI.DrawTexture(new Rect (Screen.width*0.462f,Screen.height*0.43f,Screen.width*buttonScale,Screen.height*(buttonScale/2.5f)), locked);
 				}
 				
 				
