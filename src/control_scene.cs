@@ -13,7 +13,7 @@ public class control_scene : MonoBehaviour {
     public GameObject text;
     bool skip_bool;
     bool turn_game;
-    bool turn_repoter;
+    bool turn_reporter;
     bool turn_mission;
     bool text_type;
     public GUISkin skin;
@@ -49,7 +49,7 @@ public class control_scene : MonoBehaviour {
             reporter_scene.SetActive(false);
             mission_scene.SetActive(true);
         }
-        else if (turn_repoter == true)
+        else if (turn_reporter == true)
         {
             main_game.SetActive(false);
             reporter_scene.SetActive(true);
@@ -84,7 +84,7 @@ public class control_scene : MonoBehaviour {
     {
         turn_game = true;
         turn_mission = false;
-        turn_repoter = false;
+        turn_reporter = false;
 		
     }
 
@@ -94,8 +94,8 @@ public class control_scene : MonoBehaviour {
         if (skip_bool && turn_game == false)
         {
             // Style indexes 38 and 35 require the skin to have at least 39 custom styles.
-            if (GUI.Button(new Rect((0) * 0,
-                                         (0) * 0,
+            if (GUI.Button(new Rect(0,
+                                         0,
                                         (Screen.width) * 0.1f,
                                         (Screen.height) * 0.1f),
                             "", skin.customStyles[38]))
@@ -103,7 +103,7 @@ public class control_scene : MonoBehaviour {
 
 				text_type = false;
 				turn_game = true;
-				turn_repoter = false;
+				turn_reporter = false;
             }
         }
 
@@ -120,7 +120,7 @@ public class control_scene : MonoBehaviour {
 			{
                 // Continue starts the reporter scene, which Update turns into the game after 4
                 // seconds.
-                turn_repoter = true;
+                turn_reporter = true;
                 turn_game = false;
                 turn_mission = false;
                 text.SetActive(false);
