@@ -12,7 +12,7 @@ public class CarControl : MonoBehaviour{
 	public float SteeringAngle;
 	public float WheelBackSpeed=200;
 	public float wheelSize=250;
-	private Vector2 FTouchPostion;
+	private Vector2 FTouchPosition;
 	public Vector2 DeltaPivot=Vector2.zero;
 	public Texture PivotT;
 	public Texture SteeringWheel;
@@ -40,7 +40,7 @@ public class CarControl : MonoBehaviour{
 			{
 				if(t.fingerId==touchId)
 				{
-					FTouchPostion=new Vector2(t.position.x,Screen.height-t.position.y);
+					FTouchPosition=new Vector2(t.position.x,Screen.height-t.position.y);
 					if(t.phase==TouchPhase.Ended || t.phase==TouchPhase.Canceled)
 					{
 						WheelTouched=false;
@@ -48,10 +48,10 @@ public class CarControl : MonoBehaviour{
 				}
 			}
 			
-			float angle=Vector2.Angle(Vector2.up,FTouchPostion-WheelCenter);
-				if(Vector2.Distance(FTouchPostion,WheelCenter)>20)
+			float angle=Vector2.Angle(Vector2.up,FTouchPosition-WheelCenter);
+				if(Vector2.Distance(FTouchPosition,WheelCenter)>20)
 				{
-				if(FTouchPostion.x>WheelCenter.x)
+				if(FTouchPosition.x>WheelCenter.x)
 				{
 					// The sign is the reverse of CanControlScript: moving to the right of the
 					// centre lowers wheelAngle.
