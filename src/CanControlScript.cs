@@ -20,7 +20,6 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 		// A reload from the pause or game-over screen arrives with timeScale 0, so it is reset
 		// here before anything moves.
 		Time.timeScale = 1;
-		Time.timeScale = 1;
 		Buttons.SetActive(true);
 		// Raises the centre of mass to 0.5 above the body origin; the public CoM transform is not
 		// used for this.
