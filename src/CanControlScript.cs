@@ -318,9 +318,9 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 
 
 	}
-	void OnTriggerEnter(Collider box)
+	void OnTriggerEnter(Collider col)
 	{
-		if(box.collider.tag == "BusStop")
+		if(col.collider.tag == "BusStop")
 		{
 
 			BusStop1.renderer.material.mainTexture=BusonTop;
@@ -337,9 +337,9 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 			Invoke("level_complete",15);
 		}
 	}
-	void OnCollisionEnter(Collision box)
+	void OnCollisionEnter(Collision col)
 	{
-		if(box.gameObject.tag=="enemy")
+		if(col.gameObject.tag=="enemy")
 		{
 			Arrow.SetActive(false);
 			record_scene_camera.SetActive (true);
@@ -353,7 +353,7 @@ using UnityEngine;using System.Collections;using UnityEngine.UI;public class Can
 			Invoke("level_complete",15);
 		}
 
-			if(box.gameObject.collider.tag=="trafficCar")
+			if(col.gameObject.collider.tag=="trafficCar")
 			{
 				audio.PlayOneShot(CarCrash);
 				// Each new contact with a traffic car counts as one crash.
